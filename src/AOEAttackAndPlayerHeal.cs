@@ -27,7 +27,7 @@ public class AOEAttackAndPlayerHeal: PlayerAction {
 
     public override string GetDescription(){
         string dmgText = base.getModifiedDmgRangeDescription(damage);
-        // The text shows the base heal, without the class bonus that Execute applies.
-        return "Deals " + dmgText + " " + damageType.ToString() + " damage to all enemies and healed " + healAmount;
+        // Shows the healing after the Bishop bonus, as Execute applies it.
+        return "Deals " + dmgText + " " + damageType.ToString() + " damage to all enemies and healed " + modifyHeal(healAmount);
     }
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public enum CreatureAnimationType { None, Shake, Swirl }
+public enum CreatureAnimationType { None, Shake, Swirl, Bump }
 
 // abstract class is like an interface, but one which can
 // define shared behavior

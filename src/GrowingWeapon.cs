@@ -24,9 +24,9 @@ public class GrowingWeapon : PlayerAction  {
             foreach(PlayerCard card in cards){
                 if (card.action is GrowingWeapon){
                     GrowingWeapon action = (GrowingWeapon) card.action;
-                    // Only copies whose damage equals this card's current damage grow. Copies that
-                    // have already drifted to a different value stay as they are.
-                    if(action.damage == damage){
+                    // Only copies whose damage equals this card's damage before growth grow. Copies
+                    // that have already drifted to a different value stay as they are.
+                    if(action.damage == originalDamage){
                         action.damage += damageIncrease;
                     }
                 }

@@ -60,8 +60,8 @@ public abstract class PlayerAction {
 
     // convert per class
     public int modifyBlock(int originalBlock) {
-        // fighters get 30% extra block
-        if(Player.GetInstance().characterClass == CharacterClass.Fighter) {
+        // crusaders get 30% extra block
+        if(Player.GetInstance().characterClass == CharacterClass.Crusader) {
             return (int) Math.Round(originalBlock * 1.3);
         }
         return originalBlock;

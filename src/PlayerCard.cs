@@ -140,7 +140,7 @@ public class PlayerCard {
 	public PlayerCard leavesBehindCard;
 	public string audioClip;
 
-	public PlayerCard(string name, int shopCost, string prefab, string buyableTileName, int energyCount, PlayerAction action)
+	public PlayerCard(string name, int shopCost, string prefab, string buyableTileName, int energyCount, PlayerAction action = null)
 	{
 		this.name = name;
 		this.shopCost = shopCost;

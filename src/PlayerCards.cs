@@ -304,6 +304,7 @@ public class PlayerCards
 		// Not added to the library: only reachable as the card Spooky Sword leaves behind.
 		var wound = new PlayerCard("Wound", 0, "BlackHole", null, 0, null)
 		{
+			description = "A wound that will not close",
 			audioClip = "Prick",
 			healthCost = 5,
 			untargeted = true,
@@ -431,11 +432,11 @@ public class PlayerCards
 		AddToLibrary(brokenHeart, true);
 
 		var grappleHook = new PlayerCard("Grapple", 40, "Grapple", "_Grapple", 0, new VariablePlayerAttack("Spend all energy. Deals {7} damage per energy spent", DamageType.physical, () => {
-			// The per-energy damage is already modified here, so classBonusesApply would modify it
-			// a second time; 7 per energy with 3 energy left gives 21 before that.
+			// The per-energy damage is already modified here, so classBonusesApply stays off; 7 per
+			// energy with 3 energy left gives 21.
 			return PlayerAction.GetModifiedDamage(7, DamageType.physical) * Player.GetInstance().getEnergyLeft();
 		} ) {
-			classBonusesApply = true
+			classBonusesApply = false
 		})
 		{
 			usesAllEnergy = true,
@@ -445,12 +446,12 @@ public class PlayerCards
 		AddToLibrary(grappleHook, true);
 
 		var psychicBlast = new PlayerCard("Psychic Blast", 50, "ManaSurge", "_ManaSurge", 0, new VariableAOEAttack("Spend all energy. Deals {3} damage to all enemies per energy spent", DamageType.magic, () => {
-			// Example: 3 per energy with 4 energy left deals 12 to each enemy before
-			// classBonusesApply.
+			// Example: 3 per energy with 4 energy left deals 12 to each enemy; the bonus is already
+			// in, so classBonusesApply stays off.
 			return PlayerAction.GetModifiedDamage(3, DamageType.magic) * Player.GetInstance().getEnergyLeft();
 		})
 		{
-			classBonusesApply = true
+			classBonusesApply = false
 		})
 		{
 			audioClip = "Electric Magic",

@@ -17,6 +17,10 @@ public class ScoreboardManagerV2 : MonoBehaviour
     public GameObject loadingText;
     public GameObject scoresTMP;
     public GameObject scoresNumbers;
+    /// <summary>
+    /// Base address of the high-score server, without a trailing slash.
+    /// </summary>
+    public string serverAddress = "http://scores.example:5000";
 
     private ScoreDataRowV2[] scores;
     /// <summary>
@@ -132,7 +136,7 @@ public class ScoreboardManagerV2 : MonoBehaviour
 
     private IEnumerator LoadHighScores(int characterClass)
     {
-        string url = "http://scores.example:5000/cardcrusade/v2/highscores?characterClass=" + characterClass;
+        string url = serverAddress + "/cardcrusade/v2/highscores?characterClass=" + characterClass;
         using (UnityWebRequest www = UnityWebRequest.Get(url))
         {
             // The timeout is in seconds. When it runs out the request ends in the error branch.

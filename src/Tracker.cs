@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.EventSystems;
-using UnityEngine.Tilemaps;
 using JetBrains.Annotations;
 using UnityEngine.SceneManagement;
 

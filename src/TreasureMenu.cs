@@ -84,8 +84,8 @@ public class TreasureMenu : MonoBehaviour
 
     public void ConfirmButtonPressed()
     {
-        // Adds the chosen library card to the deck's original cards. Skip adds nothing.
-        Player.GetInstance().deck.originalCards.Add(Player.GetInstance().deck.library[treasure.cards[selectedCardIndex]]);
+        // Adds a copy of the chosen library card to the deck's original cards. Skip adds nothing.
+        Player.GetInstance().deck.originalCards.Add(Player.GetInstance().deck.library[treasure.cards[selectedCardIndex]].Copy());
         Invoke("Switch", 0.25f);
     }
 

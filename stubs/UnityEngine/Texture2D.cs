@@ -1,0 +1,16 @@
+// Stand-in for Unity's UnityEngine.Texture2D: only its size is kept.
+namespace UnityEngine
+{
+    public class Texture2D : Object
+    {
+        public int width { get; private set; }
+        public int height { get; private set; }
+
+        public Texture2D(int width, int height)
+        {
+            this.width = width;
+            this.height = height;
+            name = "";
+        }
+    }
+}

@@ -1,0 +1,18 @@
+// Stand-in for Unity's UnityEngine.Vector2Int: a whole-number 2D position.
+using System;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public struct Vector2Int
+    {
+        public int x;
+        public int y;
+
+        public Vector2Int(int x, int y)
+        {
+            this.x = x;
+            this.y = y;
+        }
+    }
+}
