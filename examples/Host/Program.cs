@@ -12,7 +12,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Program
 {
-    private const string Usage = "usage: Host newrun <Class> [avatar] | battle <Class> <floor> | treasure <Class> <gold> first|second|skip"
+    private const string Usage = "usage: Host newrun <Class> [avatar] | battle <Class> <floor> [deck: card,card,...] | treasure <Class> <gold> first|second|skip"
         + " | settings [--tutorial] <sound|music|inside|outside|save>... | continue | runs | scores <class#> <server address> [back]... | asteroid";
 
     public static int Main(string[] args)
@@ -22,7 +22,7 @@ public static class Program
             switch (args.Length > 0 ? args[0] : string.Empty)
             {
                 case "newrun": NewRun(ParseClass(args[1]), args.Length > 2 ? int.Parse(args[2]) : 0); break;
-                case "battle": Battle(ParseClass(args[1]), int.Parse(args[2])); break;
+                case "battle": Battle(ParseClass(args[1]), int.Parse(args[2]), args.Length > 3 ? args[3].Split(',') : null); break;
                 case "treasure": Treasure(ParseClass(args[1]), int.Parse(args[2]), args[3]); break;
                 case "settings": SettingsOverlay(args.Skip(1).ToArray()); break;
                 case "continue": Continue(); break;
@@ -33,7 +33,7 @@ public static class Program
             }
             return 0;
         }
-        catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
+        catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException || e is System.Collections.Generic.KeyNotFoundException)
         {
             Console.WriteLine(e.Message);
             Console.WriteLine(Usage);
@@ -57,9 +57,14 @@ public static class Program
         PrintCards(Player.GetInstance().deck.library.Values);
     }
 
-    private static void Battle(CharacterClass characterClass, int floor)
+    private static void Battle(CharacterClass characterClass, int floor, string[] deck)
     {
         Scenes.NewRun(characterClass, 0);
+        if (deck != null)
+        {
+            // The deck that the run has built so far.
+            Player.GetInstance().ResetHand(deck);
+        }
         CardManager manager = Scenes.Battle(floor);
         PrintBattle(manager);
         string line;
