@@ -10,20 +10,6 @@ using System.Net;
 using System.Text;
 using System.Web.Script.Serialization;
 
-public class ScoreRow
-{
-    public string name;
-    public int score;
-    public int characterClass;
-    public int avatar;
-    public int didWin;
-}
-
-public class ScoreList
-{
-    public List<ScoreRow> scores = new List<ScoreRow>();
-}
-
 public static class Program
 {
     public static int Main(string[] args)

@@ -29,9 +29,4 @@ namespace UnityEngine
             touches = new Touch[0];
         }
     }
-
-    public struct Touch
-    {
-        public Vector2 position { get; set; }
-    }
 }
