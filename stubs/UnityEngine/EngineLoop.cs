@@ -59,7 +59,7 @@ namespace UnityEngine
             while (!Due(end)) Frame();
         }
 
-        // Forgets the scene (its objects count as destroyed), pending work, cached prefabs, the camera and input.
+        // Forgets the scene (its objects count as destroyed), pending work, cached prefabs and input.
         public static void Reset()
         {
             foreach (GameObject go in objects.ToArray())
@@ -74,7 +74,6 @@ namespace UnityEngine
             time = 0f;
             frameCount = 0;
             Resources.ClearCache();
-            Camera.Forget();
             Input.Reset();
             SceneManager.activeSceneName = "";
         }

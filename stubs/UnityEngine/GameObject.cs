@@ -58,7 +58,7 @@ namespace UnityEngine
                 MonoBehaviour mb = c as MonoBehaviour;
                 if (mb == null || mb.destroyed) continue;
                 if (nowActive) mb.Activate();
-                else mb.Deactivate(true);
+                else mb.Deactivate();
             }
             foreach (Transform child in go.transform.children.ToArray())
             {
@@ -136,11 +136,7 @@ namespace UnityEngine
         internal void RemoveComponent(Component c)
         {
             MonoBehaviour mb = c as MonoBehaviour;
-            if (mb != null)
-            {
-                mb.Deactivate(true);
-                if (mb.awoken) EngineLoop.Call(mb, "OnDestroy");
-            }
+            if (mb != null) mb.Deactivate();
             components.Remove(c);
             c.destroyed = true;
         }
@@ -194,11 +190,6 @@ namespace UnityEngine
 
         static void Forget(GameObject go)
         {
-            foreach (Component c in go.components.ToArray())
-            {
-                MonoBehaviour mb = c as MonoBehaviour;
-                if (mb != null && mb.awoken && !mb.destroyed) EngineLoop.Call(mb, "OnDestroy");
-            }
             // Removed before marking: a destroyed Object equals null, also inside list lookups.
             EngineLoop.objects.Remove(go);
             foreach (Component c in go.components) c.destroyed = true;

@@ -17,11 +17,6 @@ namespace UnityEngine
             return mouseButtons[button];
         }
 
-        public static void SetMouseButton(int button, bool down)
-        {
-            mouseButtons[button] = down;
-        }
-
         internal static void Reset()
         {
             mouseButtons = new bool[3];

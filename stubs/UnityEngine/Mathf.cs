@@ -4,6 +4,5 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Min(float a, float b) { return a < b ? a : b; }
-        public static int Min(int a, int b) { return a < b ? a : b; }
     }
 }

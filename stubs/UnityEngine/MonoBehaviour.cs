@@ -19,7 +19,7 @@ namespace UnityEngine
             return EngineLoop.StartCoroutine(this, routine);
         }
 
-        // The object became active in the hierarchy (or the script was enabled).
+        // The object became active in the hierarchy.
         internal void Activate()
         {
             if (!awoken)
@@ -34,15 +34,15 @@ namespace UnityEngine
             }
         }
 
-        // The object left the active hierarchy (stopping its coroutines) or the script was disabled.
-        internal void Deactivate(bool objectInactive)
+        // The object left the active hierarchy, which also stops its coroutines.
+        internal void Deactivate()
         {
             if (onEnableCalled)
             {
                 onEnableCalled = false;
                 EngineLoop.Call(this, "OnDisable");
             }
-            if (objectInactive) EngineLoop.StopCoroutines(this);
+            EngineLoop.StopCoroutines(this);
         }
 
         internal override Component CloneFor(GameObject go)

@@ -28,11 +28,6 @@ namespace UnityEngine
             return store;
         }
 
-        public static string GetString(string key)
-        {
-            return GetString(key, "");
-        }
-
         public static string GetString(string key, string defaultValue)
         {
             string value;
@@ -43,11 +38,6 @@ namespace UnityEngine
         {
             Current().strings[key] = value;
             Save();
-        }
-
-        public static int GetInt(string key)
-        {
-            return GetInt(key, 0);
         }
 
         public static int GetInt(string key, int defaultValue)
@@ -62,17 +52,10 @@ namespace UnityEngine
             Save();
         }
 
-        public static void Save()
+        static void Save()
         {
             Store current = Current();
             File.WriteAllText(loadedFile, JsonConvert.SerializeObject(current, Formatting.Indented));
-        }
-
-        public static void DeleteAll()
-        {
-            Current().strings.Clear();
-            store.ints.Clear();
-            Save();
         }
     }
 }

@@ -67,7 +67,7 @@ public class RunStateTests : TestBase
         Assert.Equal("please wait...", s.savingText.GetComponent<Text>().text);
         EngineLoop.RunFor(1f);
         Assert.Equal("NewMenu", SceneManager.activeSceneName);
-        Assert.Equal("true", PlayerPrefs.GetString("hasPlayedTutorial"));
+        Assert.Equal("true", PlayerPrefs.GetString("hasPlayedTutorial", null));
         Assert.False(File.Exists(Path.Combine(dataPath, "savegame.dat")));
     }
 
