@@ -78,16 +78,19 @@ public class CardManager : MonoBehaviour
         card.tempEnergyCost = nextCardCost;
         // Read before the action runs, since X-cost cards cost whatever energy is left.
         int cost = card.energyCost;
+        string refusal = null;
         if (cost > EnergyLeft)
         {
-            card.tempEnergyCost = -1;
-            Log("You need " + cost + " energy to play " + card.name + ".");
-            return;
+            refusal = "You need " + cost + " energy to play " + card.name + ".";
         }
-        if (!card.untargeted && (target == null || target.currentHealth <= 0 || !creatureCards.Contains(target)))
+        else if (!card.untargeted && (target == null || target.currentHealth <= 0 || !creatureCards.Contains(target)))
+        {
+            refusal = card.name + " needs a target.";
+        }
+        if (refusal != null)
         {
             card.tempEnergyCost = -1;
-            Log(card.name + " needs a target.");
+            Log(refusal);
             return;
         }
 
