@@ -24,6 +24,10 @@ public class ScoreboardManagerV2 : MonoBehaviour
 
     private ScoreDataRowV2[] scores;
     /// <summary>
+    /// Counts the fetches started, so that only the latest one fills the board.
+    /// </summary>
+    private int requestCount;
+    /// <summary>
     /// Indexed by characterClass * 2 + avatar, so each class owns two consecutive entries. Class 1
     /// with avatar 1 gives index 3, which maps to sprite 15.
     /// </summary>
@@ -136,12 +140,19 @@ public class ScoreboardManagerV2 : MonoBehaviour
 
     private IEnumerator LoadHighScores(int characterClass)
     {
+        int request = ++requestCount;
         string url = serverAddress + "/cardcrusade/v2/highscores?characterClass=" + characterClass;
         using (UnityWebRequest www = UnityWebRequest.Get(url))
         {
             // The timeout is in seconds. When it runs out the request ends in the error branch.
             www.timeout = 5;
             yield return www.SendWebRequest();
+
+            // A class picked after this one has its own fetch; this older answer is dropped.
+            if (request != requestCount)
+            {
+                yield break;
+            }
 
             if (www.isNetworkError || www.isHttpError)
             {
