@@ -1080,7 +1080,7 @@ public class Creatures {
 
 		// "Skeleton Warrior" is one of the Undead Lord's summon targets, so the name must keep
 		// matching that string.
-		var skeleton1 = new CreatureBlueprint(
+		var skeletonWarrior = new CreatureBlueprint(
 			"Skeleton Warrior",
 			"SkeletonWarrior",
 			6,
@@ -1096,12 +1096,12 @@ public class Creatures {
 			},
 			"A rattling mix of bones and dark magic."
 		);
-		skeleton1.isUndead = true;
-		AddCreature(skeleton1);
+		skeletonWarrior.isUndead = true;
+		AddCreature(skeletonWarrior);
 
 		// "Skeleton Archer" is the Undead Lord's other summon target, so the name must keep
 		// matching that string.
-		var skeleton2 = new CreatureBlueprint(
+		var skeletonArcher = new CreatureBlueprint(
 			"Skeleton Archer",
 			"SkeletonArcher",
 			3,
@@ -1116,8 +1116,8 @@ public class Creatures {
 			},
 			"A rattling mix of bones and dark magic."
 		);
-		skeleton2.isUndead = true;
-		AddCreature(skeleton2);
+		skeletonArcher.isUndead = true;
+		AddCreature(skeletonArcher);
 
 		// Both summon actions name blueprints registered just above. A mismatch would only surface
 		// when the name is looked up.

@@ -43,11 +43,11 @@ public class DisplayUtils : MonoBehaviour
 
         Transform maskShield = nameText.transform.GetChild(0);
         int TARGET_WIDTH = 167;
-        int DEFTAULT_WIDTH = -119;
+        int DEFAULT_WIDTH = -119;
 
         // Places the mask just past the name's rendered width, capped at 167. A 200-wide name
         // gives 81.
-        int newMaskWidth = (int)Mathf.Min(TARGET_WIDTH, DEFTAULT_WIDTH + nameText.preferredWidth);
+        int newMaskWidth = (int)Mathf.Min(TARGET_WIDTH, DEFAULT_WIDTH + nameText.preferredWidth);
         maskShield.localPosition = new Vector3(newMaskWidth, 0, 0);
 
         GameObject cardImage = new GameObject("Image");

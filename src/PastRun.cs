@@ -191,8 +191,8 @@ public class PastRun
         // DTDs are refused and no resolver is set, so stored text can't pull in external entities.
         settings.DtdProcessing = DtdProcessing.Prohibit;
         settings.XmlResolver = null;
-        using (StringReader textWriter = new StringReader(str))
-        using (XmlReader xmlReader = XmlReader.Create(textWriter, settings))
+        using (StringReader textReader = new StringReader(str))
+        using (XmlReader xmlReader = XmlReader.Create(textReader, settings))
         {
             return serializer.Deserialize(xmlReader);
         }

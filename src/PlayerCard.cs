@@ -104,9 +104,9 @@ public class VariablePlayerDefend : PlayerAction
 
 	public override string Execute(CreatureCard target)
 	{
-		var cap = getAmount();
-		CardManager.Instance.IncreaseDefense(cap);
-		return "You gained " + cap + " block.";
+		var amount = getAmount();
+		CardManager.Instance.IncreaseDefense(amount);
+		return "You gained " + amount + " block.";
 	}
 
 	public override string GetDescription()
@@ -252,42 +252,42 @@ public class PlayerCard {
 
 	public string GetDescription()
 	{
-		var run = new System.Text.StringBuilder();
+		var sb = new System.Text.StringBuilder();
 
 		if (description != null)
 		{
-			run.Append(description);
+			sb.Append(description);
 		}
 		else
 		{
 			// Cards without their own description fall back to the action's text; a card with
 			// neither throws here.
-			run.Append(action.GetDescription());
+			sb.Append(action.GetDescription());
 		}
 
-		run.Append(". ");
+		sb.Append(". ");
 
 		if (exhaust)
 		{
-			run.Append("Exhaust. ");
+			sb.Append("Exhaust. ");
 		}
 
 		if (consumable)
 		{
-			run.Append("Consumable. ");
+			sb.Append("Consumable. ");
 		}
 
 		if (healthCost > 0)
 		{
-			run.Append("Costs ").Append(healthCost).Append(" health. ");
+			sb.Append("Costs ").Append(healthCost).Append(" health. ");
 		}
 
 		if (leavesBehindCard != null)
 		{
-			run.Append("Leaves behind a ").Append(leavesBehindCard.name.ToLower());
+			sb.Append("Leaves behind a ").Append(leavesBehindCard.name.ToLower());
 		}
 
-		return run.ToString();
+		return sb.ToString();
 	}
 
 	public GameObject GetHealthCostText()

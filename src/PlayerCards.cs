@@ -199,11 +199,11 @@ public class PlayerCards
 		};
 		AddToLibrary(lightPray, false);
 
-		var cast = new PlayerCard("Prophesy", 0, "Prophesy", string.Empty, 1, new ApplySingleTargetEffect(EffectsLib.EffectByName("Stun", 1)))
+		var prophesy = new PlayerCard("Prophesy", 0, "Prophesy", string.Empty, 1, new ApplySingleTargetEffect(EffectsLib.EffectByName("Stun", 1)))
 		{
 			audioClip = "Grunt"
 		};
-		AddToLibrary(cast, false);
+		AddToLibrary(prophesy, false);
 
 		var stealth = new PlayerCard("Uncanny Skill", 0, "SleightOfHand", string.Empty, 0, new NextCardCostsAction(0))
 		{
@@ -271,21 +271,21 @@ public class PlayerCards
 		};
 		AddToLibrary(defend, true);
 
-		var shield2 = new PlayerCard("Tower Shield", 20, "SquareShield", "_TowerShield", 3, new PlayerDefend(12) )
+		var towerShield = new PlayerCard("Tower Shield", 20, "SquareShield", "_TowerShield", 3, new PlayerDefend(12) )
 		{
 			untargeted = true,
 			audioClip = "Shield"
 		};
-		AddToLibrary(shield2, true);
+		AddToLibrary(towerShield, true);
 
-		var card = new PlayerCard("Block Potion", 25, "BlockPotion", "_BlockPotion", 2, new PlayerDefend(25))
+		var blockPotion = new PlayerCard("Block Potion", 25, "BlockPotion", "_BlockPotion", 2, new PlayerDefend(25))
 		{
 			healthCost = 5,
 			untargeted = true,
 			consumable = true,
 			audioClip = "Potion"
 		};
-		AddToLibrary(card, true);
+		AddToLibrary(blockPotion, true);
 
 		var dagger = new PlayerCard("Dagger", 20, "Dagger", "_Dagger", 1, new PlayerAttack(4, DamageType.physical))
 		{
@@ -311,12 +311,12 @@ public class PlayerCards
 			consumable = true
 		};
 
-		var sspell = new PlayerCard("Spooky Sword", 30, "GhostlyGreatsword", "_SpookySword", 3, new PlayerAttack(18, DamageType.physical))
+		var spookySword = new PlayerCard("Spooky Sword", 30, "GhostlyGreatsword", "_SpookySword", 3, new PlayerAttack(18, DamageType.physical))
 		{
 			audioClip = "Sword",
 			leavesBehindCard = wound
 		};
-		AddToLibrary(sspell, true);
+		AddToLibrary(spookySword, true);
 
 		var cleave = new PlayerCard("Cleave", 30, "Cleave", "_Cleave", 3, new VariableAOEAttack("Spend all your block to deal that much damage to all enemies", DamageType.physical, () => {
 			// Block is spent inside the damage delegate, so it is read before zeroing and the UI
@@ -402,11 +402,11 @@ public class PlayerCards
 		};
 		AddToLibrary(crossbow, true);
 
-		var lifeHungHammer = new PlayerCard("Bloodlust", 55, "VampiricBlade", "_Vampiric", 3, new PlayerMultiAction(new PlayerAction[] { new PlayerAttack(10, DamageType.physical), new PlayerHeal(4) } ))
+		var bloodlust = new PlayerCard("Bloodlust", 55, "VampiricBlade", "_Vampiric", 3, new PlayerMultiAction(new PlayerAction[] { new PlayerAttack(10, DamageType.physical), new PlayerHeal(4) } ))
 		{
 			audioClip = "Vampiric"
 		};
-		AddToLibrary(lifeHungHammer, true);
+		AddToLibrary(bloodlust, true);
 
 		var dictionaryBash = new PlayerCard("Dictionary", 35, "DictionaryBash", "_Dictionary", 3, new VariablePlayerAttack("Deals {1} point of damage for each card in your deck ({cards})", DamageType.physical, () => {
 			return Player.GetInstance().deck.originalCards.Count;
@@ -499,14 +499,14 @@ public class PlayerCards
 		};
 		AddToLibrary(toadstoolSoup, true);
 
-		var mace2mace = new PlayerCard("Ice Mace", 35, "IceMace", "_IceMace", 2, new PlayerAttack(25, DamageType.magic))
+		var iceMace = new PlayerCard("Ice Mace", 35, "IceMace", "_IceMace", 2, new PlayerAttack(25, DamageType.magic))
 		{
 			consumable = true,
 			audioClip = "IceMace"
 		};
-		AddToLibrary(mace2mace, true);
+		AddToLibrary(iceMace, true);
 
-		var regrowHead = new PlayerCard("Helm of Wit", 30, "HelmOfWit", "_HelmOfWit", 2, new VariablePlayerDefend("Gain 4 block for each card you've played this turn", () =>
+		var helmOfWit = new PlayerCard("Helm of Wit", 30, "HelmOfWit", "_HelmOfWit", 2, new VariablePlayerDefend("Gain 4 block for each card you've played this turn", () =>
 			{
 				// Subtracts one, assuming this card is already counted as played; played as the
 				// third card it gives 4 * 2 = 8 block.
@@ -516,7 +516,7 @@ public class PlayerCards
 			audioClip = "MagicHelm",
 			untargeted = true
 		};
-		AddToLibrary(regrowHead, true);
+		AddToLibrary(helmOfWit, true);
 
 		var tome = new PlayerCard("Iron Tome", 25, "TomeOfIron", "_TomeOfIron", 3, new VariablePlayerDefend("Gain 1 block for each card in your deck ({cards})", () => {
 			return Player.GetInstance().deck.originalCards.Count;
@@ -533,14 +533,14 @@ public class PlayerCards
 		};
 		AddToLibrary(fireShield, true);
 
-		var permEnergy = new PlayerCard("Sacrifice", 60, "RedEyedSkull", "_RedEyedSkull", 0, new GainEnergyAction(3))
+		var sacrifice = new PlayerCard("Sacrifice", 60, "RedEyedSkull", "_RedEyedSkull", 0, new GainEnergyAction(3))
 		{
 			untargeted = true,
 			healthCost = 5,
 			exhaust = true,
 			audioClip = "Skull"
 		};
-		AddToLibrary(permEnergy, true);
+		AddToLibrary(sacrifice, true);
 
 		var antiMagic = new PlayerCard("Dispel Magic", 50, "AntiMagicCharm", "_AntiMagicCharm", 2, new ConsumeEffects())
 		{
