@@ -1221,8 +1221,7 @@ public class Creatures {
 		// blueprint's own effect objects. The same effect object is therefore not handed to every
 		// creature of this kind.
 		foreach (var e in blueprint.startingEffects) {
-			var ec = e.copy();
-			result.AddEffect(ec);
+			result.AddEffect(e.copy());
 		}
 		return result;
 	}

@@ -15,7 +15,7 @@ public class NextCardCostsAction : PlayerAction
     {
         // Only stores the cost. CardManager applies it to the next card.
         CardManager.Instance.SetNextCardCost(nextCardCost);
-        return "The next card you play will cost " + nextCardCost + " energy"; ;
+        return "The next card you play will cost " + nextCardCost + " energy";
     }
 
     public override string GetDescription()

@@ -192,11 +192,9 @@ public class Player {
 	/// With maxHealth 0, the double division gives NaN or infinity instead of throwing.
 	/// </summary>
 	public double getPercentMissingHealth() {
-		double h = health;
-		double mh = maxHealth;
-		double mmh = mh - h;
+		double missingHealth = maxHealth - health;
 		
-		return mmh / mh;
+		return missingHealth / maxHealth;
 	}
 		
 	/// <summary>

@@ -105,7 +105,6 @@ public class Settings : MonoBehaviour
 
     public void ToggleMusicClicked()
     {
-        int isMuted = PlayerPrefs.GetInt("isMusicOn", 1);
         MusicMaker.Instance.ToggleMute();
         UpdateToggleMusicButtonText();
     }

@@ -35,8 +35,7 @@ public class SummonOnceThenRepeatOtherActions : CreatureActionManager
 
     public override List<CreatureAction> listActions()
     {
-        List<CreatureAction> results;
-        results = new List<CreatureAction> { summonAction };
+        List<CreatureAction> results = new List<CreatureAction> { summonAction };
         results.AddRange(otherActions);
         return results;
     }

@@ -29,7 +29,7 @@ public class TreasureMenu : MonoBehaviour
 
         // Thumbnails are created on every enable and destroyed in OnDisable, so reopening does not
         // stack duplicates.
-        card1 = DisplayUtils.BuildCardThumbnail(transform, Player.GetInstance().deck.library[treasure.cards[0]], new Vector3(0, 0, 0), false);
+        card1 = DisplayUtils.BuildCardThumbnail(transform, Player.GetInstance().deck.library[treasure.cards[0]], Vector3.zero, false);
         card2 = DisplayUtils.BuildCardThumbnail(transform, Player.GetInstance().deck.library[treasure.cards[1]], new Vector3(0, -124, 0), false);
 
         card1Collider = card1.GetComponent<BoxCollider2D>();
@@ -40,8 +40,7 @@ public class TreasureMenu : MonoBehaviour
 
         // Moving the frame later in the sibling order draws it above the newly added thumbnails.
         frame.transform.SetSiblingIndex(8);
-        Vector3 card1Pos = card1.transform.position;
-        frame.transform.position = new Vector3(card1Pos.x, card1Pos.y, card1Pos.z);
+        frame.transform.position = card1.transform.position;
         selectedCardIndex = 0;
     }
 
@@ -68,15 +67,13 @@ public class TreasureMenu : MonoBehaviour
         position.z = card1Collider.bounds.center.z;
         if (card1Collider.bounds.Contains(position))
         {
-            Vector3 card1Pos = card1.transform.position;
-            frame.transform.position = new Vector3(card1Pos.x, card1Pos.y, card1Pos.z);
+            frame.transform.position = card1.transform.position;
             selectedCardIndex = 0;
             NoiseMaker.Instance.Play("Light Click");
         }
         else if (card2Collider.bounds.Contains(position))
         {
-            Vector3 card2Pos = card2.transform.position;
-            frame.transform.position = new Vector3(card2Pos.x, card2Pos.y, card2Pos.z);
+            frame.transform.position = card2.transform.position;
             selectedCardIndex = 1;
             NoiseMaker.Instance.Play("Light Click");
         }
