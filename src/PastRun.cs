@@ -204,7 +204,7 @@ public class PastRun
     }
 
     private string GetDeathAdjective(){
-        int index = UnityEngine.Random.Range(0, deathWords.Length);
+        int index = UnityEngine.Random.Range(0, deathAdjectives.Length);
         return deathAdjectives[index];
     }
 }

@@ -140,7 +140,7 @@ public class PlayerCards
 	public string GetRandomUnlockableCard()
 	{
 		// Throws if no card was added as discoverable.
-		return treasureCards[rng.Next(treasureCards.Count())].name;
+		return treasureCards[rng.Next(treasureCards.Count)].name;
 	}
 
 	/// <summary>
