@@ -3,7 +3,6 @@ using System.Text;
 
 public class CreatureHealPlayer : CreatureAction
 {
-    string name;
     int amount;
 	
     /// <summary>
@@ -11,7 +10,6 @@ public class CreatureHealPlayer : CreatureAction
     /// </summary>
     public CreatureHealPlayer(string name, int amount) : base(name, "Summon")
 	{
-        this.name = name;
         this.amount = amount;
     }
 
